@@ -205,7 +205,7 @@ namespace Obravan.KeybindsGalore
                         Print("Executing command: " + command);
                         // Commands are always sent as the first local user, and they run in the
                         // order they were bound.
-                        Console.instance.SubmitCmd((Console.CmdSender)LocalUserManager.GetFirstLocalUser(), command, false);
+                        RoR2.Console.instance.SubmitCmd((RoR2.Console.CmdSender)LocalUserManager.GetFirstLocalUser(), command, false);
                     }
                     );
                 }
