@@ -53,6 +53,7 @@ namespace Obravan.KeybindsGalore
             Type("bind F2 x");
             Assert.Equal("[Keybinds Galore] New bind created: F1 => kill_all; noclip" + Environment.NewLine, Type("bind F1 kill_all noclip"));
             Assert.Equal(new[] { "kill_all", "noclip" }, KeybindsGalore.keybinds[1].commands);
+            Assert.Equal("keyEnum: F1; commands:kill_all; noclip", KeybindsGalore.keybinds[1].ToString());
             Assert.Contains("\"F1\",\"commands\":[\"kill_all\",\"noclip\"]", File.ReadAllText(Saved()));
             Type("bind F1 noclip");
             Assert.Equal(new[] { "noclip" }, KeybindsGalore.keybinds[1].commands);
