@@ -27,7 +27,7 @@ namespace Obravan.KeybindsGalore
 
         public override string ToString()
         {
-            return "keyEnum: " + keyEnum + "; commands:" + (commands != null ? string.Join("; ", commands) : (string)null) + "";
+            return "keyEnum: " + keyEnum + "; commands:" + (commands != null ? string.Join("; ", commands) : null);
         }
     }
 }
